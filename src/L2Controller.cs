@@ -82,8 +82,7 @@ public class L2Controller : MonoBehaviour
 
     public void GameStart_L2()
     {
-        // The string-based StartCoroutine passes 1 as a parameter, but Q1_Game takes none.
-        StartCoroutine("Q1_Game",1);
+        StartCoroutine("Q1_Game");
     }
 
     public void O_OptionShow()
