@@ -6,6 +6,8 @@ public class SceneController : MonoBehaviour
 {
     public void SceneChange(int i)
     {
+        // A round's end pauses the game; the next scene starts unpaused.
+        Time.timeScale = 1;
         SceneManager.LoadScene(i);
     }
 
