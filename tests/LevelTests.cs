@@ -4,6 +4,18 @@ using Xunit;
 
 public class LevelTests
 {
+    /// <summary>
+    /// The end screen shows the round's score, the total has grown by it, and `next` goes on.
+    /// </summary>
+    static void Ended<TNext>(Runner runner, UI_Manager ui, string score, int total) where TNext : Component
+    {
+        Assert.True(ui.End_UI.activeSelf);
+        Assert.Equal(score, Play.Digits(ui.Endui_Score));
+        Assert.Equal(total, ScoreEnd.endScore);
+        runner.Do("click next\nwait 0.1");
+        Assert.NotNull(Play.Find<TNext>());
+    }
+
     [Fact]
     public void LevelFrameWaitsForStartThenCountsDownAndAddsTheRoundToTheTotal()
     {
@@ -48,11 +60,8 @@ public class LevelTests
         Assert.Equal(3, ui.Score);
         Assert.Equal("07", Play.Digits(game.QA_Num.QA_ID));
         runner.Do("wait 60");
-        Assert.True(ui.End_UI.activeSelf);
-        Assert.Equal("03", Play.Digits(ui.Endui_Score));
-        runner.Do("click next\nwait 1");
+        Ended<L2Controller>(runner, ui, "03", 3);
         Assert.Equal(3, ScoreEnd.endScore);
-        Assert.NotNull(Play.Find<L2Controller>());
     }
 
     [Fact]
@@ -88,11 +97,7 @@ public class LevelTests
         runner.Do("wait 5");
         Assert.True(ui.ui_SceneTime > 25);
         runner.Do("wait 18");
-        Assert.True(ui.End_UI.activeSelf);
-        Assert.Equal("03", Play.Digits(ui.Endui_Score));
-        Assert.Equal(7, ScoreEnd.endScore);
-        runner.Do("click next\nwait 0.1");
-        Assert.NotNull(Play.Find<L3Controller>());
+        Ended<L3Controller>(runner, ui, "03", 7);
     }
 
     [Fact]
@@ -112,11 +117,7 @@ public class LevelTests
         Assert.Equal(1, ui.Score);
         Assert.Equal("wrong", game.InstTranfrom.transform.GetChild(0).gameObject.name);
         runner.Do("wait 15\nclick cap1\nwait 7");
-        Assert.True(ui.End_UI.activeSelf);
-        Assert.Equal("02", Play.Digits(ui.Endui_Score));
-        Assert.Equal(2, ScoreEnd.endScore);
-        runner.Do("click next\nwait 0.1");
-        Assert.NotNull(Play.Find<L4Controller>());
+        Ended<L4Controller>(runner, ui, "02", 2);
     }
 
     [Fact]
@@ -134,10 +135,6 @@ public class LevelTests
         Assert.True(game.holeObjects[5].GetComponent<Animator>().GetBool("Xanswer"));
         Assert.Equal(1, ui.Score);
         runner.Do("wait 40");
-        Assert.True(ui.End_UI.activeSelf);
-        Assert.Equal("01", Play.Digits(ui.Endui_Score));
-        Assert.Equal(1, ScoreEnd.endScore);
-        runner.Do("click next\nwait 0.1");
-        Assert.NotNull(Play.Find<EndSceneCotroller>());
+        Ended<EndSceneCotroller>(runner, ui, "01", 1);
     }
 }
