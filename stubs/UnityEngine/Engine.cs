@@ -14,7 +14,7 @@ namespace UnityEngine
     /// </summary>
     public static class Engine
     {
-        public const float FrameTime = 0.02f;
+        public const double FrameTime = 0.02;
         public static readonly List<GameObject> Objects = new List<GameObject>();
         public static readonly Dictionary<int, Action> Scenes = new Dictionary<int, Action>();
         public static bool Quit;
@@ -60,7 +60,7 @@ namespace UnityEngine
             if (Time.timeScale > 0)
             {
                 Send("FixedUpdate");
-                Physics(FrameTime * Time.timeScale);
+                Physics((float)(FrameTime * Time.timeScale));
             }
             Send("Update");
             Now += FrameTime * Time.timeScale;

@@ -232,6 +232,9 @@ namespace UnityEngine
 
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
-        public override string ToString() => FormattableString.Invariant($"({x:0.##}, {y:0.##})");
+        /// <summary>
+        /// x and y to two decimals; adding 0 turns a rounded -0 into 0.
+        /// </summary>
+        public override string ToString() => FormattableString.Invariant($"({Math.Round(x, 2) + 0.0}, {Math.Round(y, 2) + 0.0})");
     }
 }
