@@ -33,10 +33,11 @@ public partial class Runner
     }
 
     /// <summary>
-    /// The level frame of scenes 2 to 5: the HUD, the start screen and the end screen, whose `next`
-    /// goes to the next scene.
+    /// The level frame of scenes 2 to 5: the HUD, the start screen, whose `start` shows the HUD,
+    /// starts the countdown and then the round's own start, and the end screen, whose `next` goes
+    /// to the next scene.
     /// </summary>
-    UI_Manager Level(int time, int allQA, int next)
+    UI_Manager Level(int time, int allQA, int next, Action start = null)
     {
         UI_Manager ui = Make<UI_Manager>("UI_Manager");
         SceneController scenes = Make<SceneController>("SceneController");
@@ -53,6 +54,12 @@ public partial class Runner
         ui.time_Int = 1;
         ui.ui_SceneTime = time;
         ui.All_QA = allQA;
+        Button("start", ui.Start_UI, () =>
+        {
+            ui.UI_Show();
+            ui.TimeStart();
+            start?.Invoke();
+        });
         Button("next", ui.End_UI, () =>
         {
             ui.GameScore();
@@ -90,19 +97,15 @@ public partial class Runner
         game.QA_Num.main = game.QA_Num.gameObject;
         game.QA_Num.manager = ui;
         game.QA_Num.QA_ID = Images("QA_ID", 2, game.QA_Num.main);
-        Button("start", ui.Start_UI, () =>
-        {
-            ui.UI_Show();
-            ui.TimeStart();
-        });
         Button("o", ui.UI_Object[0], game.O_Space);
         Button("x", ui.UI_Object[0], game.X_Backspace);
     }
 
     void L2()
     {
-        UI_Manager ui = Level(30, 11, 4);
-        L2Controller game = Make<L2Controller>("L2Controller");
+        L2Controller game = null;
+        UI_Manager ui = Level(30, 11, 4, () => game.GameStart_L2());
+        game = Make<L2Controller>("L2Controller");
         game.ui_Manager = ui;
         game.speed = 1;
         game.triggerController = Make<TriggerController>("Player");
@@ -122,12 +125,6 @@ public partial class Runner
         game.boomTranform = Make("boomTranform");
         game.showTr = Make<SpriteRenderer>("showTr").gameObject;
         game.UIQ = Enumerable.Range(0, 3).Select(i => Make($"UIQ[{i}]", null, false)).ToArray();
-        Button("start", ui.Start_UI, () =>
-        {
-            ui.UI_Show();
-            ui.TimeStart();
-            game.GameStart_L2();
-        });
         buttons.Add(("left", Make("left", ui.UI_Object[0]), game.LMoveBo, true));
         buttons.Add(("right", Make("right", ui.UI_Object[0]), game.RMoveBo, true));
     }
@@ -187,11 +184,6 @@ public partial class Runner
         game.UI_round = Make<Image>("UI_round").gameObject;
         game.round = Sprites("round", 3);
         game.AnswerInt = new[] { 3, 0, 1 };
-        Button("start", ui.Start_UI, () =>
-        {
-            ui.UI_Show();
-            ui.TimeStart();
-        });
     }
 
     void L4()
@@ -219,11 +211,6 @@ public partial class Runner
         game.OQ_Sprite = Sprites("O", 3);
         game.XQ_Sprite = Sprites("X", 6);
         game.UIG = Make("UIG");
-        Button("start", ui.Start_UI, () =>
-        {
-            ui.UI_Show();
-            ui.TimeStart();
-        });
     }
 
     void End()
