@@ -39,10 +39,10 @@ public class GameController_web : MonoBehaviour
 
     void Update()
     {
-        // This runs every frame while time is at or below zero, so TimeEnd is started repeatedly
-        // until GameEnd stops this state.
-        if (I_Manager.startBool==true && I_Manager.ui_SceneTime<=0)
+        // endBool makes the time-out end the round once, and not after the last answer has.
+        if (I_Manager.startBool==true && I_Manager.ui_SceneTime<=0 && !endBool)
         {
+            endBool = true;
             StartCoroutine(TimeEnd());
         }
 
@@ -173,6 +173,10 @@ public class GameController_web : MonoBehaviour
         // option index.
         TextObject.GetComponent<SpriteRenderer>().sprite = XText[num];
         move = Options[num];
+        // A later answer takes move over: this drift stops, and its flag is left to the new one.
+        GameObject moved = move;
+        moveBool = false;
+        OmoveBool = false;
         backAnim[0].SetBool("XBool", true);
         I_Manager.musicObject[2].SetActive(true);
         yield return new WaitForSeconds(1f);
@@ -182,7 +186,10 @@ public class GameController_web : MonoBehaviour
         yield return new WaitForSeconds(2f);
         backAnim[0].SetBool("XBool", false);
         yield return new WaitForSeconds(2f);
-        moveBool = false;
+        if (move == moved)
+        {
+            moveBool = false;
+        }
     }
 
     public IEnumerator BackSpaceIE()
@@ -255,6 +262,9 @@ public class GameController_web : MonoBehaviour
     IEnumerator XAnswerOAnim()
         {
             move = Options[num];
+            GameObject moved = move;
+            moveBool = false;
+            OmoveBool = false;
             I_Manager.musicObject[3].SetActive(true);
             Instantiate(AddScoreOb, move.transform);
             move.GetComponent<Rigidbody>().useGravity = false;
@@ -264,7 +274,10 @@ public class GameController_web : MonoBehaviour
             yield return new WaitForSeconds(.2f);
             OmoveBool = true;
             yield return new WaitForSeconds(5f);
-            OmoveBool = false;
+            if (move == moved)
+            {
+                OmoveBool = false;
+            }
         }
 
     /// <summary>

@@ -59,7 +59,11 @@ public class LevelTests
         runner.Do("wait 2\nclick o\nwait 3.5");
         Assert.Equal(3, ui.Score);
         Assert.Equal("07", Play.Digits(game.QA_Num.QA_ID));
+        runner.Do("press Space\nwait 3.5\npress Backspace\nwait 3.5\npress Space\nwait 3.5\npress Space\nwait 6");
+        // Two wrong balloons in a row: the second drifts its whole way after its stick.
+        Assert.Equal(20f, game.Options[7].transform.position.x, 3);
         runner.Do("wait 60");
+        Assert.Equal(0f, game.Options[10].transform.position.y, 3);
         Ended<L2Controller>(runner, ui, "03", 3);
         Assert.Equal(3, ScoreEnd.endScore);
     }
