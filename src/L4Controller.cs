@@ -156,13 +156,11 @@ public class L4Controller : MonoBehaviour
                 break;
 
             default:
-                // Once rounds run out the game ends after two seconds; the code below still runs,
-                // so the coroutine keeps restarting with round_num counting up, landing here each
-                // time.
+                // Once rounds run out the game ends after two seconds, and the rounds stop.
                 yield return new WaitForSeconds(2f);
                 I_Manager.GameEnd();
                 Debug.Log("End");
-                break;
+                yield break;
         }
         // Players have five seconds to answer before every button and hole resets.
         yield return new WaitForSeconds(5f);
