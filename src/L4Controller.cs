@@ -60,8 +60,7 @@ public class L4Controller : MonoBehaviour
         }
         // A zero-second wait still delays the round by one frame after the holes are lowered.
         yield return new WaitForSeconds(0f);
-        int ct = round_num;
-        switch (ct)
+        switch (round_num)
         {
 
             // Indexes such as AnButton[5] and holeObjects[9] assume both arrays hold at least ten
