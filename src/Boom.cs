@@ -9,6 +9,6 @@ public class Boom : MonoBehaviour
     public int boom=1;
     void Start()
     {
-        Destroy(base.gameObject, boom);
+        Destroy(gameObject, boom);
     }
 }
