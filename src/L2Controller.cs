@@ -61,20 +61,20 @@ public class L2Controller : MonoBehaviour
         // nothing is caught after the timer ends.
         if (ui_Manager.ui_SceneTime <= 0)
         {
-            GameObject[] go = GameObject.FindGameObjectsWithTag("L2O");
-            GameObject[] go_ = GameObject.FindGameObjectsWithTag("L2X");
-            if (go != null)
+            GameObject[] oOptions = GameObject.FindGameObjectsWithTag("L2O");
+            GameObject[] xOptions = GameObject.FindGameObjectsWithTag("L2X");
+            if (oOptions != null)
             {
-                for (int i = 0; i < go.Length; i++)
+                for (int i = 0; i < oOptions.Length; i++)
                 {
-                    Destroy(go[i]);
+                    Destroy(oOptions[i]);
                 }
             }
-            if (go_ != null)
+            if (xOptions != null)
             {
-                for (int i = 0; i < go_.Length; i++)
+                for (int i = 0; i < xOptions.Length; i++)
                 {
-                    Destroy(go_[i]);
+                    Destroy(xOptions[i]);
                 }
             }
         }
